@@ -114,6 +114,7 @@ namespace Ixdalin.Ace.Dialog.Framework.Tests
         [Theory]
         [InlineData(1031, "de-DE")]
         [InlineData("1036", "fr-FR")]
+        [InlineData(1034, "es-AR")]
         [InlineData("de-DE", "en-US")]
         [InlineData(null, "en-US")]
         [InlineData(9999, "en-US")]

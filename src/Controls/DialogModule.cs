@@ -61,7 +61,7 @@ namespace Ixdalin.Ace.Dialog.Framework.Controls
                         return false;
 
                     //map special AMS LCID 1034 (es-ES) --> OS LCID 11274 (es-AR)
-                    culture = lcid == CultureInfo.GetCultureInfo("es-ES").LCID
+                    culture = lcid == 1034
                         ? CultureInfo.GetCultureInfo("es-AR")
                         : CultureInfo.GetCultureInfo(lcid);
 
