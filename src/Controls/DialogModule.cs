@@ -155,7 +155,7 @@ namespace Ixdalin.Ace.Dialog.Framework.Controls
         public virtual void Print()
         {
         }
-        #endregion Methods&
+        #endregion Methods
 
         #region designer
         //overrides
